@@ -32,7 +32,7 @@ public class MacchinaVolante : MonoBehaviour
 		SC.inAirMultiplier = airMult;
 		SC.jumpSpeed = jump;
 		SC.flySpeed = flysp;
-		SC.bulletSpeed = 600f;
+		SC.bulletSpeed = 600;
 		SC.fly = true;
 	}
 
