@@ -1,6 +1,8 @@
 using UnityEngine;
 /// <summary>
-/// Coin data holder. On start it caches the player's SidescrollControl and keeps itself active.
+/// Coin. On start it caches the player's SidescrollControl and keeps itself active; when the player
+/// touches it, it adds `myVal` to the player's coins, counts it as collected, has the coin sound
+/// played and hides itself.
 /// </summary>
 [System.Serializable]
 public class money : MonoBehaviour {
@@ -14,5 +16,13 @@ public class money : MonoBehaviour {
         player = GameObject.FindWithTag("Player");
         mainScript = (SidescrollControl) player.GetComponent(typeof(SidescrollControl));
         this.gameObject.active = true;
+    }
+    public virtual void  OnTriggerEnter ( Collider coll  ){
+        if (coll.tag == "Player") {
+            mainScript.money += myVal;
+            mainScript.collectedMoney++;
+            mainScript.moneta = true;
+            this.gameObject.active = false;
+        }
     }
 }

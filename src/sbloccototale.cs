@@ -15,8 +15,8 @@ public class sbloccototale : MonoBehaviour {
     private int stelleZ3;
     private int k;
     /// <summary>
-    /// Counts the levels per zone whose flag equals 1. This is done once at start, so later changes
-    /// are not reflected.
+    /// Counts the levels per zone whose flag equals 1 and shows the counts. This is done once at
+    /// start, so later changes are not reflected.
     /// </summary>
     public virtual void Start () {
         k = 0;
@@ -27,6 +27,13 @@ public class sbloccototale : MonoBehaviour {
         for (; k < (Liv2).Length; k++) {
             if (PlayerPrefs.GetInt(Liv2[k]) == 1) stelleZ2++;
         }
+        k = 0;
+        for (; k < (Liv3).Length; k++) {
+            if (PlayerPrefs.GetInt(Liv3[k]) == 1) stelleZ3++;
+        }
+        testoLiv1.text = stelleZ1.ToString();
+        testoLiv2.text = stelleZ2.ToString();
+        testoLiv3.text = stelleZ3.ToString();
     }
     public virtual void  Update () {
         // Totals are re-read every frame so they follow changes made elsewhere.

@@ -141,6 +141,24 @@ public class MenuTests : NewGame
     }
 
     [Fact]
+    public void TotalsShowCoinsStarsAndTheUnlockedLevelsOfEachZone()
+    {
+        var totals = Make().AddComponent<sbloccototale>();
+        Text NewText() => Make().AddComponent<Text>();
+        totals.testoMonete = NewText(); totals.testoStelle = NewText();
+        totals.testoLiv1 = NewText(); totals.testoLiv2 = NewText(); totals.testoLiv3 = NewText();
+        totals.Liv1 = new[] { "L1", "L2" }; totals.Liv2 = new[] { "L3" }; totals.Liv3 = new[] { "L4", "L5", "L6" };
+        foreach (var level in new[] { "L1", "L2", "L4", "L6" }) PlayerPrefs.SetInt(level, 1);
+        totals.Start();
+        PlayerPrefs.SetInt("MoneteGioco", 250);
+        PlayerPrefs.SetInt("StelleGioco", 7);
+        totals.Update();
+        Assert.Equal(new[] { "2", "0", "2" }, new[] { totals.testoLiv1.text, totals.testoLiv2.text, totals.testoLiv3.text });
+        Assert.Equal("250", totals.testoMonete.text);
+        Assert.Equal("7", totals.testoStelle.text);
+    }
+
+    [Fact]
     public void ZoneStarsShowTheFlagsThatAreSet()
     {
         var stars = Make().AddComponent<stelleZona>();
