@@ -13,6 +13,8 @@ public abstract class NewGame
         GameObject.scene.Clear();
         PlayerPrefs.DeleteAll();
         Time.timeScale = 1;
+        Input.Release(KeyCode.UpArrow);
+        Input.Release(KeyCode.Space);
     }
 
     protected static GameObject Make(string name = "Object", bool active = true) => new GameObject(name) { active = active };
