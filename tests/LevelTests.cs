@@ -195,4 +195,251 @@ public class LevelTests : NewGame
         level.Frames(10);
         Assert.False(c.animator.GetBool("MorteLava"));
     }
+
+    /// <summary>Saved values before the run, then the run from just before the Finish with `coins`.</summary>
+    void Finish(int coins, int record, int[] savedStars)
+    {
+        PlayerPrefs.SetInt("MoneteGioco", 100);
+        PlayerPrefs.SetInt("Liv1Monete", record);
+        PlayerPrefs.SetInt("StelleGioco", 5);
+        for (int i = 0; i < 3; i++) PlayerPrefs.SetInt("Liv1Stella" + (i + 1), savedStars[i]);
+        Play();
+        player.position = new Vector3(29, 0, 0);
+        c.money = coins;
+        RunUntil(() => c.end);
+        level.Frames(20);
+    }
+
+    int[] SavedStars() => Enumerable.Range(1, 3).Select(i => PlayerPrefs.GetInt("Liv1Stella" + i)).ToArray();
+
+    [Fact]
+    public void FinishScoresTheRunAndSavesABetterOne()
+    {
+        Finish(30, 20, new[] { 1, 0, 0 });
+        Assert.Equal(24, c.money);
+        Assert.True(c.resultsPanel.active);
+        Assert.Equal(new[] { "24$", "0", "0/3" }, c.punteggi.Select(p => p.text));
+        Assert.Equal(new[] { true, true, false }, c.stelle.Select(s => s.active));
+        Assert.Equal(24, PlayerPrefs.GetInt("Liv1Monete"));
+        Assert.Equal(104, PlayerPrefs.GetInt("MoneteGioco"));
+        Assert.Equal(new[] { 1, 1, 0 }, SavedStars());
+        Assert.Equal(1, PlayerPrefs.GetInt("Liv1"));
+        Assert.Equal(6, PlayerPrefs.GetInt("StelleGioco"));
+        Assert.Equal(1, PlayerPrefs.GetInt("VideoReward"));
+        Assert.Equal(1, Played(7));
+    }
+
+    [Fact]
+    public void FinishKeepsARecordAndStarsThatAreNotBeaten()
+    {
+        Finish(20, 50, new[] { 1, 1, 1 });
+        Assert.Equal(50, PlayerPrefs.GetInt("Liv1Monete"));
+        Assert.Equal(100, PlayerPrefs.GetInt("MoneteGioco"));
+        Assert.Equal(new[] { 1, 1, 1 }, SavedStars());
+        Assert.Equal(0, PlayerPrefs.GetInt("Liv1"));
+        Assert.Equal(5, PlayerPrefs.GetInt("StelleGioco"));
+    }
+
+    [Fact]
+    public void AllSpecialsWinTheThirdStarAndAFreeLevelSavesNoRecord()
+    {
+        PlayerPrefs.SetInt("MoneteGioco", 100);
+        Play();
+        c.freeLevel = true;
+        c.special = 3;
+        c.money = 100;
+        player.position = new Vector3(29, 0, 0);
+        RunUntil(() => c.end);
+        level.Frame();
+        Assert.True(c.stelle[2].active);
+        Assert.Equal(0, PlayerPrefs.GetInt("Liv1Monete"));
+        Assert.Equal(100, PlayerPrefs.GetInt("MoneteGioco"));
+        Assert.Equal(3, PlayerPrefs.GetInt("StelleGioco"));
+    }
+
+    [Fact]
+    public void TurnZonesTurnThePlayerAndLockTheCamera()
+    {
+        Play();
+        Leave(Enter("180°pf"));
+        Assert.Equal(-1, c.direction);
+        Assert.Equal(180, player.eulerAngles.y);
+        Leave(Enter("180°lock"));
+        Assert.Equal(1, c.direction);
+        Assert.True(level.cam.locking);
+        Leave(Enter("180°end"));
+        Assert.Equal(-1, c.direction);
+        Assert.False(level.cam.locking);
+    }
+
+    [Fact]
+    public void RoadsChangeTheRunAndTheJump()
+    {
+        Play();
+        var down = Enter("downRoad", 100);
+        level.Frames(300);
+        Assert.InRange(c.forwardSpeed, 12, 12.1f);
+        Leave(down);
+        Assert.Equal(5, c.forwardSpeed);
+        level.Frames(3);
+        Assert.True(player.position.y > 0);
+        var up = Enter("upRoad");
+        Assert.Equal(17, c.jumpSpeed);
+        Leave(up);
+        Assert.Equal(15, c.jumpSpeed);
+    }
+
+    [Fact]
+    public void ZonesSwapTheAxisTeleportAndRaiseAppari()
+    {
+        Play();
+        float x = player.position.x;
+        Leave(Enter("cambioVerso"));
+        level.Frames(5);
+        Assert.True(c.cambiaVerso);
+        Assert.Equal(x, player.position.x);
+        Assert.True(player.position.z > 0);
+        Leave(Enter("cambioVerso"));
+        Assert.False(c.cambiaVerso);
+        RunUntil(() => player.position.z == 0);
+        c.restartPoint.position = new Vector3(-3, 0, 0);
+        level.cam.locking = true;
+        Enter("teletrasporto");
+        Assert.InRange(player.position.x, -3, -2.9f);
+        Assert.Equal(-1.5f, level.cam.transform.position.x);
+        Enter("appari");
+        Assert.True(c.appari);
+    }
+
+    [Fact]
+    public void WallsAreClimbedAndLaddersStepped()
+    {
+        Play();
+        Enter("wallA");
+        var wall = Enter("wall");
+        level.Frames(5);
+        Assert.True(c.animator.GetBool("Arrampicata"));
+        Assert.Equal(2, c.forwardSpeed);
+        Assert.False(c.canJump);
+        Assert.Equal(c.velocitaArrampicata, c.velocity.y);
+        Assert.True(player.position.y > 0);
+        Leave(wall);
+        Assert.Equal(5, c.forwardSpeed);
+        Assert.True(c.canJump);
+        Assert.False(c.animator.GetBool("Arrampicata"));
+        Enter("scalata", 100);
+        Assert.Equal(2, c.scala);
+        c.JumpPad();
+        level.Frame();
+        Assert.Equal(1, c.scala);
+        for (int i = 0; i < 3; i++)
+        {
+            c.AttackPad();
+            level.Frame();
+        }
+        Assert.Equal(3, c.scala);
+        level.Frames(10);
+        Assert.True(Played(4) > 0);
+    }
+
+    [Fact]
+    public void FlyingClimbsWhileJumpIsHeldAndLandingSendsBack()
+    {
+        Play();
+        c.money = 20;
+        c.collectedMoney = 2;
+        c.restartPoint.position = new Vector3(-5, 0, 0);
+        c.fly = true;
+        Input.Press(KeyCode.UpArrow);
+        level.Frames(40);
+        Assert.Equal(-1.2f, c.gravityMultipler);
+        Assert.True(player.position.y > 1);
+        Input.Release(KeyCode.UpArrow);
+        level.Frames(45);
+        Assert.Equal(0.05f, c.gravityMultipler);
+        RunUntil(() => player.position.x < -4);
+        Assert.Equal(0, c.money);
+        Assert.Equal(0, c.collectedMoney);
+    }
+
+    [Fact]
+    public void FlyingMachineSetsThePlayerAndSwimsRight()
+    {
+        Play(l =>
+        {
+            var machine = l.player.AddComponent<MacchinaVolante>();
+            machine.speed = 0.1f; machine.jump = 9; machine.airMult = 0.5f; machine.forwards = 0; machine.flysp = 0.3f;
+        });
+        Assert.Equal(new[] { 9f, 0.5f, 0f, 0.3f }, new[] { c.jumpSpeed, c.inAirMultiplier, c.forwardSpeed, c.flySpeed });
+        Assert.Equal(600, c.bulletSpeed);
+        Assert.True(c.fly);
+        c.nuoto = true;
+        player.position = new Vector3(3, 5, 0);
+        level.Frame();
+        Assert.InRange(player.position.x, 3.1f, 3.15f);
+        float x = player.position.x;
+        Input.Press(KeyCode.Space);
+        level.Frame();
+        Assert.Equal(x, player.position.x);
+    }
+
+    [Fact]
+    public void VineHoldsThePlayerWhileItSlidesAndLetsGoOnJump()
+    {
+        liana vine = null;
+        Play(l =>
+        {
+            var zone = l.Zone("liana", 3, 1, 80);
+            vine = zone.AddComponent<liana>();
+            vine.pin = Level.Make("Pin").transform;
+            vine.pin.parent = zone.transform;
+            vine.anim = zone.AddComponent<Animation>();
+            vine.sound = new AudioClip();
+            vine.scivola = 0.5f;
+            vine.box = new[] { Level.Make("Box", x: 100).AddComponent<BoxCollider>(), Level.Make("Box", x: 100).AddComponent<BoxCollider>() };
+        });
+        RunUntil(() => vine.entrata);
+        Assert.Equal(new[] { 0f, 0f, -1f }, new[] { c.forwardSpeed, c.flySpeed, level.cam.mult });
+        Assert.True(vine.anim.isPlaying);
+        Assert.Equal(2.7f, player.position.x, 3);
+        level.Frames(60);
+        Assert.True(c.animator.GetBool("Liana"));
+        Assert.InRange(vine.pin.localPosition.y, -19.8f, -19.3f);
+        Assert.Equal(vine.pin.position.y, player.position.y);
+        Assert.Equal(1, Played(vine.sound));
+        level.Frames(40);
+        Assert.Equal(2, Played(vine.sound));
+        c.JumpPad();
+        level.Frame();
+        Assert.Equal(5, c.forwardSpeed);
+        Assert.Equal(new Vector3(4, c.jumpSpeed - 1, 0), c.velocity);
+        Assert.Equal("Untagged", vine.tag);
+        Assert.False(vine.box[0].enabled);
+        RunUntil(() => level.cam.mult == 2.5f);
+        Assert.Equal("liana", vine.tag);
+    }
+
+    [Fact]
+    public void StalactiteFallsOnceWhenHitAndGoesBackWhenThePlayerDies()
+    {
+        stalatite stalactite = null;
+        Play(l =>
+        {
+            stalactite = Level.Make("Stalactite", x: 50).AddComponent<stalatite>();
+            stalactite.PosUpY = 5; stalactite.PosDownY = 1; stalactite.fallSpeed = 0.5f;
+            stalactite.sound = new AudioClip();
+        });
+        Assert.Equal(5, stalactite.transform.position.y);
+        var hit = new Collision { collider = Level.Make("Rock", "sasso", 100).AddComponent<BoxCollider>() };
+        stalactite.gameObject.SendMessage("OnCollisionEnter", hit);
+        level.Frames(3);
+        Assert.Equal(3.5f, stalactite.transform.position.y);
+        level.Frames(10);
+        stalactite.gameObject.SendMessage("OnCollisionEnter", hit);
+        level.Frames(3);
+        Assert.Equal(1, stalactite.transform.position.y);
+        Assert.Equal(1, Played(stalactite.sound));
+        Enter("deathZone");
+        Assert.Equal(5, stalactite.transform.position.y);
+    }
 }
