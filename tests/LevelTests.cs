@@ -51,13 +51,14 @@ public class LevelTests : NewGame
     {
         level = new Level();
         c = level.control;
+        player = level.player.transform;
         c.startPoint.position = new Vector3(2, 0, 0);
         level.Start();
         level.Frames(5);
         Assert.Equal(0, Time.timeScale);
         Assert.True(c.pause);
         Assert.False(c.resultsPanel.active);
-        Assert.Equal(2, level.player.transform.position.x);
+        Assert.Equal(2, player.position.x);
         level.resume.enabled = true;
         level.Frame();
         Assert.False(c.pause);
@@ -65,12 +66,12 @@ public class LevelTests : NewGame
         Assert.False(level.resume.enabled);
         Assert.Equal(0.8f, Time.timeScale);
         level.Frames(100);
-        Assert.Equal(2 + 100 * 0.016f * 4, level.player.transform.position.x, 2);
+        Assert.Equal(2 + 100 * 0.016f * 4, player.position.x, 2);
         Assert.Equal("30 $", c.moneyText.text);
         Assert.Equal("1 s", c.timeText.text);
         Assert.Equal("0/3", c.specialText.text);
         Vector3 cam = level.cam.transform.position;
-        Assert.InRange(cam.x, level.player.transform.position.x + 1.5f, level.player.transform.position.x + 2.5f);
+        Assert.InRange(cam.x, player.position.x + 1.5f, player.position.x + 2.5f);
         Assert.Equal(0, cam.y, 1);
         level.cam.locking = true;
         level.Frames(10);
@@ -85,7 +86,7 @@ public class LevelTests : NewGame
         level.Frame();
         Input.Release(KeyCode.UpArrow);
         Assert.True(c.versionePc);
-        Assert.True(level.control.animator.GetBool("jump"));
+        Assert.True(c.animator.GetBool("jump"));
         level.Frame();
         Assert.True(player.position.y > 0);
         Input.Press(KeyCode.UpArrow);
