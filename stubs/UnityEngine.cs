@@ -38,7 +38,7 @@ namespace UnityEngine
         {
             var source = (GameObject)original;
             var copy = new GameObject(source.name + "(Clone)") { tag = source.tag, active = source.active };
-            foreach (var component in source.components.Skip(1))
+            foreach (var component in source.components.Skip(1))    // the first, its Transform, is made anew
                 copy.Add((Component)component.MemberwiseClone());
             copy.transform.position = position;
             copy.transform.rotation = rotation;

@@ -17,7 +17,7 @@ public abstract class NewGame
         Input.Release(KeyCode.Space);
     }
 
-    protected static GameObject Make(string name = "Object", bool active = true) => new GameObject(name) { active = active };
+    protected static GameObject Make(string name = "Object", bool active = true) => Level.Make(name, active: active);
 
     protected static GameObject[] Many(int count, bool active = true) => Enumerable.Range(0, count).Select(i => Make("Item" + i, active)).ToArray();
 
