@@ -380,16 +380,16 @@ public class SidescrollControl : MonoBehaviour {
 			// Speed is reapplied each frame along x, or along z when cambiaVerso is set; direction
 			// flips the sign.
 			dir = Vector3.right * forwardSpeed * direction;
-			Quaternion rot = grafica.transform.localRotation;
+			Vector3 rot = grafica.transform.localEulerAngles;
 			rot.y = 180;
-			grafica.transform.localRotation = rot;
+			grafica.transform.localEulerAngles = rot;
 		}
 		else 
 		{
 			dir = Vector3.forward * forwardSpeed * direction;
-			Quaternion rot = grafica.transform.localRotation;
+			Vector3 rot = grafica.transform.localEulerAngles;
 			rot.y = 90;
-			grafica.transform.localRotation = rot;
+			grafica.transform.localEulerAngles = rot;
 		}
 				// reload counts up to reloadTime and is capped there, so a shot is possible as
 				// soon as input arrives; firing resets it to 0.
@@ -399,7 +399,7 @@ public class SidescrollControl : MonoBehaviour {
 					if((attackpad && versionePc == false)||(Input.GetKey(KeyCode.Space) && versionePc == true))if(!pause)if(!end)if(!death){ //quando premi attackPad o premi la barra spaziatrice
 						GameObject obj;
 						obj = Instantiate (throwObj[0], throwPoint.position, throwPoint.rotation) as GameObject;
-						obj.GetComponent<Rigidbody>().AddForce(Vector3.right *bulletSpeed);
+						obj.GetComponent<Rigidbody>().AddForce((cambiaVerso ? Vector3.forward : Vector3.right) * bulletSpeed * direction);
 						GetComponent<AudioSource>().PlayOneShot(Sounds.effects[6]);
 						reload = 0;
 				}

@@ -77,9 +77,10 @@ public class stalatite : MonoBehaviour {
                 }
             }
         }
-        // On death it snaps back up and `off` is cleared so the next rock hit can trigger it
-        // again.
+        // On death it snaps back up, stops falling and `off` is cleared so the next rock hit can
+        // trigger it again.
         if (((SidescrollControl) player.GetComponent(typeof(SidescrollControl))).death == eg) {
+            fall = false;
             off = false;
             float _tmp11 = PosUpY;
             Vector3 _tmp12 = transform.position;

@@ -10,9 +10,8 @@ public class t : MonoBehaviour
 	{
 		if (resettare)
 		{
-			// DeleteAll below erases this key too, every frame the flag stays set.
-			PlayerPrefs.SetFloat("velocita", +1f);
 			PlayerPrefs.DeleteAll();
+			PlayerPrefs.SetFloat("velocita", +1f);
 		}
 	}
 

@@ -106,16 +106,15 @@ namespace UnityEngine
     {
         public Transform parent;
         public Vector3 localPosition;
-        public Quaternion localRotation;
+        public Quaternion rotation;
         public Vector3 eulerAngles;
+        public Vector3 localEulerAngles;
 
         public Vector3 position
         {
             get => parent == null ? localPosition : parent.position + localPosition;
             set => localPosition = parent == null ? value : value - parent.position;
         }
-
-        public Quaternion rotation { get => localRotation; set => localRotation = value; }
     }
 
     public class Behaviour : Component

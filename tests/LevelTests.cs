@@ -124,6 +124,16 @@ public class LevelTests : NewGame
         c.AttackPad();
         level.Frame();
         Assert.Equal(2, GameObject.scene.Count(o => o.name == "Rock(Clone)"));
+        Vector3 Shot(string zone)
+        {
+            Leave(Enter(zone));
+            level.Frames(35);
+            c.AttackPad();
+            level.Frame();
+            return GameObject.scene.Last(o => o.name == "Rock(Clone)").GetComponent<Rigidbody>().force;
+        }
+        Assert.Equal(-600, Shot("180°pf").x);
+        Assert.Equal(new Vector3(0, 0, -600), Shot("cambioVerso"));
     }
 
     [Fact]
@@ -298,10 +308,12 @@ public class LevelTests : NewGame
         Leave(Enter("cambioVerso"));
         level.Frames(5);
         Assert.True(c.cambiaVerso);
+        Assert.Equal(90, c.grafica.transform.localEulerAngles.y);
         Assert.Equal(x, player.position.x);
         Assert.True(player.position.z > 0);
         Leave(Enter("cambioVerso"));
         Assert.False(c.cambiaVerso);
+        Assert.Equal(180, c.grafica.transform.localEulerAngles.y);
         RunUntil(() => player.position.z == 0);
         c.restartPoint.position = new Vector3(-3, 0, 0);
         level.cam.locking = true;
@@ -435,12 +447,16 @@ public class LevelTests : NewGame
         stalactite.gameObject.SendMessage("OnCollisionEnter", hit);
         level.Frames(3);
         Assert.Equal(3.5f, stalactite.transform.position.y);
+        Leave(Enter("deathZone"));
+        Assert.Equal(5, stalactite.transform.position.y);
+        RunUntil(() => !c.death);
+        level.Frames(3);
+        Assert.Equal(5, stalactite.transform.position.y);
+        stalactite.gameObject.SendMessage("OnCollisionEnter", hit);
         level.Frames(10);
         stalactite.gameObject.SendMessage("OnCollisionEnter", hit);
         level.Frames(3);
         Assert.Equal(1, stalactite.transform.position.y);
-        Assert.Equal(1, Played(stalactite.sound));
-        Enter("deathZone");
-        Assert.Equal(5, stalactite.transform.position.y);
+        Assert.Equal(2, Played(stalactite.sound));
     }
 }

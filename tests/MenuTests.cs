@@ -218,6 +218,6 @@ public class MenuTests : NewGame
         reset.resettare = true;
         reset.Update();
         Assert.Equal(0, PlayerPrefs.GetInt("MoneteGioco"));
-        Assert.Equal(0, PlayerPrefs.GetFloat("velocita"));
+        Assert.Equal(1, PlayerPrefs.GetFloat("velocita"));
     }
 }
