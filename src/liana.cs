@@ -43,8 +43,8 @@ public class liana : MonoBehaviour {
             sP.velocity = new Vector3(4, sP.jumpSpeed - 1, 0);
             dondola = false;
             sP.flySpeed = 1;
-            (box[0]).enabled = false;
-            (box[1]).enabled = false;
+            box[0].enabled = false;
+            box[1].enabled = false;
         }
         if (dondola) {
             // `play` stops a second sound coroutine from starting. audio() clears it after 1.5 s,
@@ -53,30 +53,18 @@ public class liana : MonoBehaviour {
                 StartCoroutine(audio());
                 play = true;
             }
-            float _tmp0 = pin.position.y;
-            Vector3 _tmp1 = player.transform.position;
-            _tmp0 = _tmp1.y = _tmp0;
-            player.transform.position = _tmp1;
+            player.transform.position = new Vector3(player.transform.position.x, pin.position.y, player.transform.position.z);
             // The player hangs 0.3 units left of the pin.
-            float _tmp2 = pin.position.x - (float)0.3;
-            Vector3 _tmp3 = player.transform.position;
-            _tmp0 = _tmp3.x = _tmp2;
-            player.transform.position = _tmp3;
+            player.transform.position = new Vector3(pin.position.x - 0.3f, player.transform.position.y, player.transform.position.z);
             // The pin stops once its local y is at or below -19.3. `scivola` is applied per frame
             // without deltaTime, so the slide rate depends on frame rate.
             if (!(pin.localPosition.y <= -19.3f)) {
-                    float _tmp4 = pin.position.y - scivola;
-                    Vector3 _tmp5 = pin.position;
-                    _tmp0 = _tmp5.y = _tmp4;
-                    pin.position = _tmp5;
+                    pin.position = new Vector3(pin.position.x, pin.position.y - scivola, pin.position.z);
                 }
         }
         // The pin's local x is forced to 0 every frame, even when not swinging, so it can only
         // move vertically.
-        float _tmp6 = 0;
-        Vector3 _tmp7 = pin.localPosition;
-        _tmp6 = _tmp7.x = _tmp6;
-        pin.localPosition = _tmp7;
+        pin.localPosition = new Vector3(0, pin.localPosition.y, pin.localPosition.z);
     }
     public virtual IEnumerator audio () {
         if (dondola) {
@@ -95,25 +83,16 @@ public class liana : MonoBehaviour {
             dondola = true;
             ((SmoothFollow2D) cam.GetComponent(typeof(SmoothFollow2D))).mult = -1;
             prevSpeed = (int)sP.forwardSpeed;
-            (box[0]).enabled = true;
-            (box[1]).enabled = true;
+            box[0].enabled = true;
+            box[1].enabled = true;
             // Zeroing forward and fly speed lets the vine place the player directly.
             sP.forwardSpeed = 0;
             sP.flySpeed = 0;
             // The pin is first moved to the player's height and the player is then snapped onto
             // the pin, so the grab happens where the player touched.
-            float _tmp8 = player.transform.position.y;
-            Vector3 _tmp10 = pin.position;
-            _tmp8 = _tmp10.y = _tmp8;
-            pin.position = _tmp10;
-            float _tmp11 = pin.position.y;
-            Vector3 _tmp13 = player.transform.position;
-            _tmp11 = _tmp13.y = _tmp11;
-            player.transform.position = _tmp13;
-            float _tmp14 = pin.position.x;
-            Vector3 _tmp16 = player.transform.position;
-            _tmp14 = _tmp16.x = _tmp14;
-            player.transform.position = _tmp16;
+            pin.position = new Vector3(pin.position.x, player.transform.position.y, pin.position.z);
+            player.transform.position = new Vector3(player.transform.position.x, pin.position.y, player.transform.position.z);
+            player.transform.position = new Vector3(pin.position.x, player.transform.position.y, player.transform.position.z);
         }
     }
     public virtual void  OnTriggerStay ( Collider coll  ){

@@ -19,15 +19,11 @@ public class stalatite : MonoBehaviour {
     private bool timer = false;
     public virtual void Start () {
         // Starts at the raised height regardless of where it was placed in the scene.
-        float _tmp0 = PosUpY;
-        Vector3 _tmp1 = transform.position;
-        _tmp0 = _tmp1.y = _tmp0;
-        transform.position = _tmp1;
+        transform.position = new Vector3(transform.position.x, PosUpY, transform.position.z);
         player = GameObject.FindWithTag("Player");
         PlayerAudio = (AudioSource) player.GetComponent(typeof(AudioSource));
     }
     public virtual void  Update () {
-        bool eg = true;
         // All movement is frozen while the player is dead.
         if (!((SidescrollControl) player.GetComponent(typeof(SidescrollControl))).death) {
             if (fall) {
@@ -39,32 +35,20 @@ public class stalatite : MonoBehaviour {
                         timer = true;
                         time = 0;
                         // Clamped to `PosDownY` so an overshoot on the last step is removed.
-                        float _tmp3 = PosDownY;
-                        Vector3 _tmp4 = transform.position;
-                        _tmp3 = _tmp4.y = _tmp3;
-                        transform.position = _tmp4;
+                        transform.position = new Vector3(transform.position.x, PosDownY, transform.position.z);
                     } else {
                             // `fallSpeed` is per frame, not scaled by deltaTime, so the fall rate
                             // depends on frame rate.
-                            float _tmp5 = transform.position.y - fallSpeed;
-                            Vector3 _tmp6 = transform.position;
-                            _tmp5 = _tmp6.y = _tmp5;
-                            transform.position = _tmp6;
+                            transform.position = new Vector3(transform.position.x, transform.position.y - fallSpeed, transform.position.z);
                         }
                 } else {
                         if (transform.position.y >= PosDownY) {
                             fall = false;
                             timer = true;
                             time = 0;
-                            float _tmp7 = PosDownY;
-                            Vector3 _tmp8 = transform.position;
-                            _tmp7 = _tmp8.y = _tmp7;
-                            transform.position = _tmp8;
+                            transform.position = new Vector3(transform.position.x, PosDownY, transform.position.z);
                         } else {
-                                float _tmp9 = transform.position.y + fallSpeed;
-                                Vector3 _tmp10 = transform.position;
-                                _tmp9 = _tmp10.y = _tmp9;
-                                transform.position = _tmp10;
+                                transform.position = new Vector3(transform.position.x, transform.position.y + fallSpeed, transform.position.z);
                             }
                     }
             }
@@ -79,13 +63,10 @@ public class stalatite : MonoBehaviour {
         }
         // On death it snaps back up, stops falling and `off` is cleared so the next rock hit can
         // trigger it again.
-        if (((SidescrollControl) player.GetComponent(typeof(SidescrollControl))).death == eg) {
+        if (((SidescrollControl) player.GetComponent(typeof(SidescrollControl))).death) {
             fall = false;
             off = false;
-            float _tmp11 = PosUpY;
-            Vector3 _tmp12 = transform.position;
-            _tmp11 = _tmp12.y = _tmp11;
-            transform.position = _tmp12;
+            transform.position = new Vector3(transform.position.x, PosUpY, transform.position.z);
         }
     }
     public virtual void  OnCollisionEnter ( Collision coll  ){
