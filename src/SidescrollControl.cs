@@ -205,8 +205,6 @@ public class SidescrollControl : MonoBehaviour {
 
 	public void Update () {
 
-		bool fl =  true;
-
 		Sounds = GameObject.FindWithTag("Sounds").GetComponent(typeof(Suoni)) as Suoni;
 
 	(gameObject.GetComponent(typeof(AudioSource)) as AudioSource).volume = PlayerPrefs.GetInt("Musica");		
@@ -553,7 +551,7 @@ public class SidescrollControl : MonoBehaviour {
 				gravityMultipler -= Time.deltaTime *3; //gravità
 				// Holding up while flying lowers gravityMultipler to at least -1.2, so gravity
 				// times (m + 1) turns into a lift; releasing raises it to 0.05.
-				if(gravityMultipler <= -1.2f) gravityMultipler =- 1.2f; //gravità minima
+				if(gravityMultipler <= -1.2f) gravityMultipler = -1.2f; //gravità minima
 			}
 			else
 			{
@@ -588,7 +586,7 @@ public class SidescrollControl : MonoBehaviour {
 		Monete(); //fai il meccanismo delle monete non assegnate
 	}
 		
-		if((resumeButton.GetComponent(typeof(button)) as button).enabled == fl && pause == true) //uscire dalla pausa premendo resume
+		if((resumeButton.GetComponent(typeof(button)) as button).enabled == true && pause == true) //uscire dalla pausa premendo resume
 		{					//non sapevo quando fare il controllo di pausa quindi la faccio a fine update
 			pause = false;
 			pausePanel.active = false;
