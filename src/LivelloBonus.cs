@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Boo.Lang;
 [Serializable]
 public class LivelloBonus : MonoBehaviour
 {
@@ -14,10 +13,7 @@ public class LivelloBonus : MonoBehaviour
 	{
 		moneteGame = PlayerPrefs.GetInt("MoneteGioco");
 		// With too few coins nothing is spent or unlocked.
-		if (!(moneteGame >= moneteRichieste))
-		{
-		}
-		else
+		if (moneteGame >= moneteRichieste)
 		{
 			moneteGame -= moneteRichieste;
 			PlayerPrefs.SetInt("MoneteGioco", moneteGame);
@@ -31,11 +27,7 @@ public class LivelloBonus : MonoBehaviour
 		if (PlayerPrefs.GetInt(sblocco) == 1)
 		{
 			BottoneLivello.active = true;
-			base.gameObject.active = false;
+			gameObject.active = false;
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

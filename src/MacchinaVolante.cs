@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
 [Serializable]
 public class MacchinaVolante : MonoBehaviour
 {
@@ -13,19 +12,16 @@ public class MacchinaVolante : MonoBehaviour
 
 	public virtual void Start()
 	{
-		SC = (SidescrollControl)base.gameObject.GetComponent(typeof(SidescrollControl));
+		SC = (SidescrollControl)gameObject.GetComponent(typeof(SidescrollControl));
 	}
 
 	public virtual void Update()
 	{
 		// While swimming, not attacking and Space released, steps right by speed each frame, so
 		// distance depends on frame rate.
-		if (SC.nuoto && !SC.attackpad && !(Input.GetKey(KeyCode.Space) ? true : false))
+		if (SC.nuoto && !SC.attackpad && !Input.GetKey(KeyCode.Space))
 		{
-			float x = base.transform.position.x + speed;
-			Vector3 val = base.transform.position;
-			val.x = x;
-			base.transform.position = val;
+			transform.position = new Vector3(transform.position.x + speed, transform.position.y, transform.position.z);
 		}
 		// Rewritten every frame, overriding other writes to these fields.
 		SC.forwardSpeed = forwards;
@@ -34,9 +30,5 @@ public class MacchinaVolante : MonoBehaviour
 		SC.flySpeed = flysp;
 		SC.bulletSpeed = 600;
 		SC.fly = true;
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
 [Serializable]
 public class t : MonoBehaviour
 {
@@ -11,11 +10,7 @@ public class t : MonoBehaviour
 		if (resettare)
 		{
 			PlayerPrefs.DeleteAll();
-			PlayerPrefs.SetFloat("velocita", +1f);
+			PlayerPrefs.SetFloat("velocita", 1f);
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }
