@@ -15,7 +15,7 @@ public class sbloccoLivelli : MonoBehaviour {
         if (PlayerPrefs.GetInt("StelleGioco") >= stelleMin) PlayerPrefs.SetInt(zonaBlocchi, 1); else PlayerPrefs.SetInt(zonaBlocchi, 0);
         if (PlayerPrefs.GetInt(zonaBlocchi) == 1) {
             k = 0;
-            for (; k < (livelliBloccati).Length; k++) {
+            for (; k < livelliBloccati.Length; k++) {
                 // With `bloccaBottone`, only the Button component is toggled and the object stays
                 // visible. Otherwise the whole object is shown or hidden.
                 if (bloccaBottone) ((Button) livelliBloccati[k].GetComponent(typeof(Button))).enabled=true;
@@ -24,7 +24,7 @@ public class sbloccoLivelli : MonoBehaviour {
             if (sparisci) grafica.active=false;
         } else {
             k = 0;
-            for (; k < (livelliBloccati).Length; k++) {
+            for (; k < livelliBloccati.Length; k++) {
                 if (bloccaBottone) ((Button) livelliBloccati[k].GetComponent(typeof(Button))).enabled=false;
                 else  livelliBloccati[k].active=false;
             }

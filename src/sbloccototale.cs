@@ -20,15 +20,15 @@ public class sbloccototale : MonoBehaviour {
     /// </summary>
     public virtual void Start () {
         k = 0;
-        for (; k < (Liv1).Length; k++) {
+        for (; k < Liv1.Length; k++) {
             if (PlayerPrefs.GetInt(Liv1[k]) == 1) stelleZ1++;
         }
         k = 0;
-        for (; k < (Liv2).Length; k++) {
+        for (; k < Liv2.Length; k++) {
             if (PlayerPrefs.GetInt(Liv2[k]) == 1) stelleZ2++;
         }
         k = 0;
-        for (; k < (Liv3).Length; k++) {
+        for (; k < Liv3.Length; k++) {
             if (PlayerPrefs.GetInt(Liv3[k]) == 1) stelleZ3++;
         }
         testoLiv1.text = stelleZ1.ToString();
@@ -37,7 +37,7 @@ public class sbloccototale : MonoBehaviour {
     }
     public virtual void  Update () {
         // Totals are re-read every frame so they follow changes made elsewhere.
-        testoMonete.text = (PlayerPrefs.GetInt("MoneteGioco")).ToString();
-        testoStelle.text = (PlayerPrefs.GetInt("StelleGioco")).ToString();
+        testoMonete.text = PlayerPrefs.GetInt("MoneteGioco").ToString();
+        testoStelle.text = PlayerPrefs.GetInt("StelleGioco").ToString();
     }
 }

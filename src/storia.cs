@@ -15,7 +15,7 @@ public class storia : MonoBehaviour {
     /// `bottone` and hides the panel. `Scene` must not be empty.
     /// </summary>
     public virtual void  Cambio (){
-        if (k < (Scene).Length) {
+        if (k < Scene.Length) {
             pannello.sprite = Scene[k];
             k++;
         } else {
