@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The player's jobs, through the level that the example builds and runs.</summary>
+/// <summary>What the player does, through the level that the example builds and runs.</summary>
 public class LevelTests : NewGame
 {
     Level level;
